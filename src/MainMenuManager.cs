@@ -20,6 +20,7 @@ public class MainMenuManager : IMenuManager
     private int count;
 
     public UISprite background;
+    public UILabel cashLabel, goldLabel;
     private float time_ = 0f; // local time reference
 
     private bool isGlowing = false; // don't touch
@@ -152,6 +153,7 @@ public class MainMenuManager : IMenuManager
                     break;
 
                 case ButtonName.MISSIONS:
+                    SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MISSIONSSCREEN);
                     break;
 
                 case ButtonName.STORE:
@@ -189,6 +191,15 @@ public class MainMenuManager : IMenuManager
 
         UserPrefs.currentMissionNo = 3;
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.LOADING);
+    }
+
+    /// <summary>
+    /// Shows the player's cash and gold.
+    /// </summary>
+    public void RefreshPlayerData()
+    {
+        cashLabel.text = UserPrefs.totalCash + string.Empty;
+        goldLabel.text = SingeltonBase<PlayerDataController>.Instance.playerData.getPlayerGold() + string.Empty;
     }
 
     #endregion

@@ -135,7 +135,8 @@ public class MissionCompleteMenuManager : IMenuManager
 
     public void setTutorialStatus()
     {
-        
+        SingeltonBase<PlayerDataController>.Instance.playerData.tutorialState = TutorialController.instance.currentState.GetHashCode();
+        SingeltonBase<PlayerDataController>.Instance.Save();
     }
 
     public void setMissionsStatus()
@@ -169,6 +170,7 @@ public class MissionCompleteMenuManager : IMenuManager
 
     void startLabelCounter(GameObject label, float value)
     {
+        label.GetComponent<CounterAnimation>().StartCounter((long)value, 0);
     }
 
     private void saveTotalValues()

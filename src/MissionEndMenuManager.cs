@@ -263,6 +263,7 @@ public class MissionEndMenuManager : IMenuManager
         switch (btnName)
         {
             case ButtonName.NEXT:
+                Continue();
                 break;
         }
 

@@ -42,7 +42,7 @@ public class ShowTapdaqAd : MonoBehaviour
     void DisplayInterstitialWhenAvailable(string orientation)
     {
         //Only show ads in the menu state
-        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState()== GameManager.GAME_STATE.MENU)
+        if (SingeltonBase<GameManager>.Instance.GetCurrentGameState()== GameManager.GameState.MAINMENU)
         {
             SingeltonBase<GAManager>.Instance.LogDesignEvent("TAPDAQ:DisplayInterstitialWhenAvailable");
 

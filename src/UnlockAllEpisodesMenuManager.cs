@@ -50,7 +50,8 @@ public class UnlockAllEpisodesMenuManager : IMenuManager
                 GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.Instance.GetPreviousGameState());
                 break;
             case ButtonNames.ButtonName.BUY_ALL_EPISODES:
-
+                if (InAppBilling.Purchase("unlock_all_episodes"))
+                    MissionScreenStatus.unlockAll();
                 break;
         }
     }

@@ -30,7 +30,7 @@ public class WelcomeBackMenuManager : MonoBehaviour {
 		gameObject.SetActive (false);
 		// The main screen caches the player's cash and gold, so it must refresh after the reward
 		// is granted.
-		Main.GetComponent<MainMManager> ().RefreshPlayerData();
+		Main.GetComponent<MainMenuManager> ().RefreshPlayerData();
 	}
 	
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LevelScreenStatus : MonoBehaviour {
+public class MissionScreenStatus : MonoBehaviour {
 
 	public GameObject[] levels;
 	public MissionStatsController missionStatsController;
@@ -152,9 +152,7 @@ public class LevelScreenStatus : MonoBehaviour {
 	
 	public static bool LevelIsPlayed(int levelNo,int environmentNo)
     {
-        // The loop bound uses the current environment's count, not environmentNo's, so checks on
-        // other environments scan the wrong length.
-        for (int i = 0; i < UserPrefs.playedLevelsCount[UserPrefs.currentEnvironmentNo]; i++)
+        for (int i = 0; i < UserPrefs.playedLevelsCount[environmentNo]; i++)
         {
             if (UserPrefs.playedLevels[environmentNo, i] == levelNo)
             {
@@ -171,7 +169,7 @@ public class LevelScreenStatus : MonoBehaviour {
 		{
 			return true;
 		}
-        for (int i = 0; i < UserPrefs.unlockedLevelsCount[UserPrefs.currentEnvironmentNo]; i++)
+        for (int i = 0; i < UserPrefs.unlockedLevelsCount[environmentNo]; i++)
         {
             if (UserPrefs.unlockedLevels[environmentNo,i]==(levelNo))
             {

@@ -7,7 +7,7 @@ using ButtonNames;
 /// Drives the level-select screen: picks a mission, equips or buys its recommended item, and spends
 /// energy to start it.
 /// </summary>
-public class LevelsMenuManager : IMenuManager
+public class MissionsMenuManager : IMenuManager
 {
     #region Variables
 
@@ -162,7 +162,7 @@ public class LevelsMenuManager : IMenuManager
                                 UserPrefs.Save();
                                 // Refreshes the screen so the button shows the newly equipped
                                 // weapon.
-                                gameObject.GetComponent<LevelScreenStatus>().setStatus();
+                                gameObject.GetComponent<MissionScreenStatus>().setStatus();
                             }
                         }
 
@@ -213,7 +213,7 @@ public class LevelsMenuManager : IMenuManager
     public void updateStatus()
     {
         // Refreshes the gun buttons on the mission screen, for example after a purchase elsewhere.
-        gameObject.GetComponent<MissionScreenStatus>().SetGunsStatus();
+        gameObject.GetComponent<MissionScreenStatus>().setItemsStatus();
     }
 
     #region Getter Setters
