@@ -75,15 +75,80 @@ public static class Scenes
         return menu;
     }
 
-    /// <summary>The menus scene: the main menu, missions and loading screens.</summary>
+    /// <summary>
+    /// The menus scene: the screens of the menu states, and the pop-ups their openers show
+    /// (thank-you, unlock all episodes, welcome back).
+    /// </summary>
     public static GameObject Menus(MenuManager menu)
     {
         GameObject root = Node("MenusScene", null, false);
-        menu.screens[(int)State.MAINMENU] = MainMenu(root);
-        menu.screens[(int)State.MISSIONSSCREEN] = MissionsScreen(root);
+        GameObject main = MainMenu(root);
+        menu.screens[(int)State.MAINMENU] = main;
+        GameObject missions = MissionsScreen(root);
+        menu.screens[(int)State.MISSIONSSCREEN] = missions;
         menu.screens[(int)State.LOADING] = LoadingScreen(root);
+        menu.screens[(int)State.STORE] = StoreScreen(root, missions.GetComponent<MissionScreenStatus>());
+        menu.screens[(int)State.SETTINGS] = SettingsScreen(root);
+        LevelUpScreen(menu, root);
+        menu.screens[(int)State.UNLOCKMISSION] = PopUp("UnlockMissionScreen", root, Screen.UnlockMissionMenuManager, ButtonName.OK, ButtonName.CANCEL).AddComponent<UnlockMissionMenuManager>().gameObject;
+        PopUp("ThankyouScreen", root, Screen.ThankyouMenuManager, ButtonName.OK).AddComponent<ThankyouMenuManager>();
+        PopUp("UnlockAllScreen", root, Screen.UnlockAllEpisodesMenuManager, ButtonName.CANCEL, ButtonName.BUY_ALL_EPISODES).AddComponent<UnlockAllEpisodesMenuManager>();
+        WelcomeBackMenuManager welcome = Node("WelcomeBack", root, false).AddComponent<WelcomeBackMenuManager>();
+        welcome.cash = Label("Cash", welcome.gameObject).GetComponent<UILabel>();
+        welcome.gold = Label("Gold", welcome.gameObject).GetComponent<UILabel>();
+        welcome.Main = main;
         root.SetActive(true);
         return root;
+    }
+
+    static GameObject PopUp(string name, GameObject parent, Screen screen, params ButtonName[] buttons)
+    {
+        GameObject popUp = Node(name, parent, false);
+        foreach (ButtonName b in buttons)
+            Button(b.ToString(), popUp, b, screen);
+        return popUp;
+    }
+
+    /// <summary>
+    /// The store: a button per weapon, health kit and shield, each shield beside a label with its
+    /// damage.
+    /// </summary>
+    public static GameObject StoreScreen(GameObject parent, MissionScreenStatus missions)
+    {
+        GameObject screen = PopUp("StoreScreen", parent, Screen.StoreMenuManager,
+            ButtonName.HOME, ButtonName.BACK, ButtonName.BANK, ButtonName.MISSIONS, ButtonName.FREECASH);
+        screen.AddComponent<StoreMenuManager>();
+        StoreMenuStatus status = screen.AddComponent<StoreMenuStatus>();
+        status.missionScreenStatus = missions;
+        List<GameObject> weapons = new List<GameObject>();
+        for (int i = 1; i <= WeaponController.weaponsCount; i++)
+            weapons.Add(Button("Weapon" + i, screen, ButtonName.EQUIP, Screen.StoreMenuManager));
+        status.weaponButtons = weapons.ToArray();
+        for (int i = 1; i <= WeaponController.healthKitCount; i++)
+            Button("HealthKit" + i, screen, ButtonName.BUYHEALTHKIT, Screen.StoreMenuManager);
+        for (int i = 1; i <= WeaponController.shieldsCount; i++)
+        {
+            GameObject slot = Node("ShieldSlot" + i, screen);
+            Shield shield = (Shield)WeaponController.itemsList[WeaponController.weaponsCount + WeaponController.healthKitCount + i - 1];
+            Label("gun1Damage", slot).GetComponent<UILabel>().text = shield.Damage.ToString();
+            Button("Shield" + i, slot, ButtonName.BUYSHIELD, Screen.StoreMenuManager).transform.Find("Label").GetComponent<UILabel>().text = "BUY";
+        }
+        return screen;
+    }
+
+    /// <summary>The settings: the aim sensitivity slider with its add and subtract buttons.</summary>
+    public static GameObject SettingsScreen(GameObject parent)
+    {
+        GameObject screen = Node("SettingsScreen", parent, false);
+        GameObject sliderObject = Node("Slider", screen);
+        UISlider slider = sliderObject.AddComponent<UISlider>();
+        slider.eventReceiver = sliderObject;
+        AimSenitivityController sensitivity = sliderObject.AddComponent<AimSenitivityController>();
+        sensitivity.slider = slider;
+        sensitivity.isSlider = true;
+        Node("AddSprite", screen).AddComponent<AimSenitivityController>().slider = slider;
+        Node("SubtractSprite", screen).AddComponent<AimSenitivityController>().slider = slider;
+        return screen;
     }
 
     public static GameObject MainMenu(GameObject parent)
@@ -218,6 +283,18 @@ public static class Scenes
         head.AddComponent<CapsuleCollider>();
         Node("Body", animal).AddComponent<CapsuleCollider>();
         return animal;
+    }
+
+    /// <summary>The mission-complete summary with its four counting labels.</summary>
+    public static GameObject MissionCompleteScreen(GameObject parent)
+    {
+        GameObject screen = PopUp("MissionCompleteScreen", parent, Screen.MissionCompleteMenuManager, ButtonName.OK, ButtonName.RETRY);
+        MissionCompleteMenuManager complete = screen.AddComponent<MissionCompleteMenuManager>();
+        complete.accuracyLabel = Label("Accuracy", screen);
+        complete.cashLabel = Label("Cash", screen);
+        complete.headShotsLabel = Label("HeadShots", screen);
+        complete.hitsLabel = Label("Hits", screen);
+        return screen;
     }
 
     /// <summary>The mission-end screen, shown for LEVELFAIL, LEVELCOMPLETE and REVIVE.</summary>

@@ -15,6 +15,7 @@ public abstract class GameTest
     {
         Engine.Reset();
         UserPrefs.Load();
+        UserPrefs.isAmazonBuild = false;
         MissionManager.ResetCurrentMissionStats();
         GameManager.isGameOver = false;
         MissionsMenuManager.refillEnergy = false;
