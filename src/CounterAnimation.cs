@@ -16,7 +16,7 @@ public class CounterAnimation : MonoBehaviour
 	{
 		this.target = target;
 		current = from;
-		step = System.Math.Max(1, (target - from) / frames);
+		step = System.Math.Max(1, (target - from + frames - 1) / frames);
 		counting = true;
 		show();
 	}

@@ -56,9 +56,12 @@ namespace UnityEngine
                     DestroyNow(d.Key);
         }
 
-        /// <summary>Empties the scene, the timers and the saved preferences; time runs on.</summary>
+        /// <summary>Destroys every object, as a scene unload does, and empties the timers and the saved preferences; time runs on.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null)
+                    DestroyNow(go);
             foreach (GameObject go in objects)
             {
                 go.isDestroyed = true;
