@@ -58,18 +58,22 @@ public class GameManager : SingeltonBase<GameManager>
 
 	public bool SubtractCash(int amount)
 	{
-		if (UserPrefs.totalCash < amount)
-			return false;
-		UserPrefs.totalCash -= amount;
-		UserPrefs.Save();
-		return true;
+		return subtract(ref UserPrefs.totalCash, amount);
 	}
 
 	public bool SubtractEnergy(int amount)
 	{
-		if (UserPrefs.energy < amount)
+		return subtract(ref UserPrefs.energy, amount);
+	}
+
+	/// <summary>
+	/// Takes the amount and saves, or changes nothing and answers false when there is not enough.
+	/// </summary>
+	static bool subtract(ref int balance, int amount)
+	{
+		if (balance < amount)
 			return false;
-		UserPrefs.energy -= amount;
+		balance -= amount;
 		UserPrefs.Save();
 		return true;
 	}

@@ -119,26 +119,25 @@ public class MenuTests : GameTest
         Assert.Equal((int)TutorialController.TutorialState.DONE, Player.tutorialState);
     }
 
+    void BuyEquipment(string path, int index, int damage)
+    {
+        Show(State.STORE);
+        Click(menus, path);
+        GameObject button = At(menus, path);
+        Assert.Equal(new List<object> { index, button, At(button, "Sprite").GetComponent<UISprite>(), damage }, At(menus, "StoreScreen").GetComponent<StoreMenuManager>().getValues());
+        Assert.Equal(State.BUYEQUIPMENT, Game.GetCurrentGameState());
+    }
+
     [Fact]
     public void StoreHealthKitAndShieldLeaveTheirValuesForTheBuyPopUp()
     {
-        Show(State.STORE);
-        StoreMenuManager store = At(menus, "StoreScreen").GetComponent<StoreMenuManager>();
-        Click(menus, "StoreScreen/HealthKit2");
-        GameObject kit = At(menus, "StoreScreen/HealthKit2");
-        Assert.Equal(new List<object> { 7, kit, At(kit, "Sprite").GetComponent<UISprite>(), 1 }, store.getValues());
-        Assert.Equal(State.BUYEQUIPMENT, Game.GetCurrentGameState());
+        BuyEquipment("StoreScreen/HealthKit2", 7, 1);
         Assert.Equal((int)RadarController.BINOCOLAR_DEVICES.ADCANCE, UserPrefs.EquipedBinocolar);
-
-        Show(State.STORE);
-        Click(menus, "StoreScreen/ShieldSlot2/Shield2");
-        GameObject shield = At(menus, "StoreScreen/ShieldSlot2/Shield2");
-        Assert.Equal(new List<object> { 10, shield, At(shield, "Sprite").GetComponent<UISprite>(), 40 }, store.getValues());
-        Assert.Equal(State.BUYEQUIPMENT, Game.GetCurrentGameState());
+        BuyEquipment("StoreScreen/ShieldSlot2/Shield2", 10, 40);
         Assert.Equal((int)RadarController.RADAR_DEVICES.BEEP_DISTANCE_DIRECTION, UserPrefs.EquipedRadar);
 
         Show(State.STORE);
-        At(shield, "Label").GetComponent<UILabel>().text = "EQUIP";
+        At(menus, "StoreScreen/ShieldSlot2/Shield2/Label").GetComponent<UILabel>().text = "EQUIP";
         Click(menus, "StoreScreen/ShieldSlot2/Shield2");
         Assert.Equal(State.STORE, Game.GetCurrentGameState());
     }
