@@ -140,11 +140,6 @@ namespace UnityEngine
             return Engine.objects.Find(go => go.activeInHierarchy && go.tag == tag);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Deliver(methodName, null, false, options);
-        }
-
         public void SendMessage(string methodName)
         {
             Deliver(methodName, null, false, SendMessageOptions.RequireReceiver);
@@ -266,8 +261,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
