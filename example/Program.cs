@@ -81,15 +81,41 @@ public static class Program
         Console.WriteLine("5. attack: sound " + second.soundSource.played[second.soundSource.played.Count - 1].name
             + ", player health " + health + " -> " + player.health);
 
+        BarrelExploder barrel = GameObject.Find("Barrel(Clone)").GetComponent<BarrelExploder>();
+        int shots = 0;
+        for (; !barrel.cubeExplosion.activeSelf; shots++)
+            barrel.initExplosion(barrel.transform.position);
+        Console.WriteLine("6. barrel: explodes at shot " + shots);
+        GameObject.Find("Glass").SendMessage("OnCollisionEnter", new Collision(new GameObject("Bullet") { tag = "Bullet" }));
+        int shards = 0;
+        while (GameObject.Find("Triangle " + shards * 8))
+            shards++;
+        Console.WriteLine("   glass hit by a bullet: " + shards + " shards");
+        Transform camera = gameplay.transform.Find("FlyCamera");
+        int reached = 0, frames = 0;
+        for (; reached <= WaypointCam.waypoints.Length; frames++)
+        {
+            Frames(1);
+            if ((WaypointCam.waypoints[reached % WaypointCam.waypoints.Length].position - camera.position).magnitude < camera.GetComponent<FlyCam>().magnitudeMax)
+                reached++;
+        }
+        Console.WriteLine("   fly-through camera: past its " + WaypointCam.waypoints.Length + " waypoints and back at the first after " + frames / 30 + " s");
+
         int gold = SingeltonBase<PlayerDataController>.Instance.playerData.getPlayerGold();
-        int xp = UserPrefs.totalXp;
+        int xp = UserPrefs.totalXp, cash = UserPrefs.totalCash;
         Game.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, State.LEVELCOMPLETE);
         Frames(3);
-        Console.WriteLine("6. mission end: state " + Game.GetCurrentGameState() + ", gold " + gold + " -> "
+        Console.WriteLine("7. mission end: state " + Game.GetCurrentGameState() + ", gold " + gold + " -> "
             + SingeltonBase<PlayerDataController>.Instance.playerData.getPlayerGold() + ", XP " + xp + " -> " + UserPrefs.totalXp
             + ", level " + UserPrefs.levelNo + " " + UserPrefs.levelTitle);
-        gameplay.transform.Find("MissionEndScreen").GetComponent<MissionEndMenuManager>().Continue();
+        Console.WriteLine("   summary: mission 2 unlocked " + MissionScreenStatus.LevelIsUnlocked(2, env) + ", cash " + cash + " -> " + UserPrefs.totalCash);
+        if (Game.GetCurrentGameState() == State.LEVELUP)
+        {
+            Click(gameplay, "LevelUpScreen/cancelBtn");
+            Console.WriteLine("   level-up screen closed by its cancel button: state " + Game.GetCurrentGameState());
+        }
+        Click(gameplay, "MissionEndScreen/MissionEnd/NEXT");
         Frames(5);
-        Console.WriteLine("   Continue: scene loaded " + Application.loadedLevelName);
+        Console.WriteLine("   NEXT: scene loaded " + Application.loadedLevelName);
     }
 }

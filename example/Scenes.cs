@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BehaviorDesigner.Runtime;
 using ButtonNames;
 using UnityEngine;
@@ -27,6 +28,14 @@ public static class Scenes
         label.AddComponent<UILabel>();
         label.AddComponent<CounterAnimation>();
         return label;
+    }
+
+    /// <summary>An object placed at a point of the world.</summary>
+    static GameObject Point(string name, GameObject parent, Vector3 position)
+    {
+        GameObject point = Node(name, parent);
+        point.transform.position = position;
+        return point;
     }
 
     public static GameObject Sprite(string name, GameObject parent)
@@ -77,7 +86,7 @@ public static class Scenes
 
     /// <summary>
     /// The menus scene: the screens of the menu states, and the pop-ups their openers show
-    /// (thank-you, unlock all episodes, welcome back).
+    /// (thank-you, unlock all episodes, welcome back); the interstitial ads listen on the main menu.
     /// </summary>
     public static GameObject Menus(MenuManager menu)
     {
@@ -89,7 +98,6 @@ public static class Scenes
         menu.screens[(int)State.LOADING] = LoadingScreen(root);
         menu.screens[(int)State.STORE] = StoreScreen(root, missions.GetComponent<MissionScreenStatus>());
         menu.screens[(int)State.SETTINGS] = SettingsScreen(root);
-        LevelUpScreen(menu, root);
         menu.screens[(int)State.UNLOCKMISSION] = PopUp("UnlockMissionScreen", root, Screen.UnlockMissionMenuManager, ButtonName.OK, ButtonName.CANCEL).AddComponent<UnlockMissionMenuManager>().gameObject;
         PopUp("ThankyouScreen", root, Screen.ThankyouMenuManager, ButtonName.OK).AddComponent<ThankyouMenuManager>();
         PopUp("UnlockAllScreen", root, Screen.UnlockAllEpisodesMenuManager, ButtonName.CANCEL, ButtonName.BUY_ALL_EPISODES).AddComponent<UnlockAllEpisodesMenuManager>();
@@ -155,6 +163,7 @@ public static class Scenes
     {
         GameObject screen = Node("MainMenu", parent, false);
         screen.tag = "MainMenu";
+        screen.AddComponent<ShowTapdaqAd>();
         MainMenuManager manager = screen.AddComponent<MainMenuManager>();
         manager.background = Sprite("Background", screen).GetComponent<UISprite>();
         manager.cashLabel = Label("Cash", screen).GetComponent<UILabel>();
@@ -229,7 +238,8 @@ public static class Scenes
 
     /// <summary>
     /// A gameplay scene: the player, the mode and tutorial controllers, a wave of two animals with
-    /// its radar, the HUD and the mission-end screen.
+    /// its radar and their destination points, a barrel, a glass pane, a fly-through camera, the
+    /// HUD with its alerts, and the screens of the mission's end, level-up and loading.
     /// </summary>
     public static GameObject Gameplay(MenuManager menu)
     {
@@ -241,37 +251,48 @@ public static class Scenes
         mode.player = player;
         mode.bloodEffect = Node("Blood", prefabs);
         mode.headShotBloodEffect = Node("HeadShotBlood", prefabs);
+        mode.bloodEffect.AddComponent<BloodParticleCollision>();
+        mode.headShotBloodEffect.AddComponent<BloodParticleCollision>();
         Node("TutorialController", root).AddComponent<TutorialController>();
         MiniMission part = Node("MiniMission", root).AddComponent<MiniMission>();
         part.radarNew = part.gameObject.AddComponent<RadarController>();
         GameObject waveObject = Node("Wave", root);
         EnemyWave wave = waveObject.AddComponent<EnemyWave>();
         wave.minimission = part;
-        wave.enemies.Add(Animal("Animal1", waveObject, new Vector3(0, 0, 20)));
-        wave.enemies.Add(Animal("Animal2", waveObject, new Vector3(10, 0, 30)));
+        GameObject destinations = Node("Destinations", root);
+        List<GameObject> points = new List<GameObject> { Point("Point1", destinations, new Vector3(-20, 0, 40)), Point("Point2", destinations, new Vector3(20, 0, 40)) };
+        wave.enemies.Add(Animal("Animal1", waveObject, new Vector3(0, 0, 20), points));
+        wave.enemies.Add(Animal("Animal2", waveObject, new Vector3(10, 0, 30), points));
+        Barrel(root, prefabs);
+        Glass(root);
+        FlyThrough(root);
         GameObject hud = Node("HUD", root);
         menu.hud = hud;
-        menu.leftScratch = Node("LeftScratch", hud, false);
-        menu.rightScratch = Node("RightScratch", hud, false);
-        menu.headShot = Node("HeadShot", hud, false);
+        menu.leftScratch = Alert("LeftScratch", hud);
+        menu.rightScratch = Alert("RightScratch", hud);
+        menu.headShot = Alert("HeadShot", hud);
         GameObject end = MissionEndScreen(root);
-        menu.reviveScreen = end.GetComponent<MissionEndMenuManager>().ReviveMenu;
+        MissionEndMenuManager endMenu = end.GetComponent<MissionEndMenuManager>();
+        menu.reviveScreen = endMenu.ReviveMenu;
         menu.screens[(int)State.LEVELFAIL] = end;
         menu.screens[(int)State.LEVELCOMPLETE] = end;
         menu.screens[(int)State.REVIVE] = end;
+        menu.screens[(int)State.RATEUS] = endMenu.RateUsMenu_1;
+        LevelUpScreen(menu, root);
+        menu.screens[(int)State.LOADING] = LoadingScreen(root);
         root.SetActive(true);
         return root;
     }
 
-    static GameObject Animal(string name, GameObject wave, Vector3 position)
+    static GameObject Animal(string name, GameObject wave, Vector3 position, List<GameObject> destinations)
     {
-        GameObject animal = Node(name, wave);
+        GameObject animal = Point(name, wave, position);
         animal.tag = "Enemy";
-        animal.transform.position = position;
         animal.AddComponent<NavMeshAgent>();
         animal.AddComponent<Animator>();
         animal.AddComponent<BehaviorTree>();
         AnimalController controller = animal.AddComponent<AnimalController>();
+        controller.destinationPosList = destinations;
         controller.soundSource = animal.AddComponent<AudioSource>();
         controller.hitSound = Clip("hit");
         controller.deathSound = Clip("death");
@@ -283,6 +304,54 @@ public static class Scenes
         head.AddComponent<CapsuleCollider>();
         Node("Body", animal).AddComponent<CapsuleCollider>();
         return animal;
+    }
+
+    /// <summary>A barrel marker and the barrel it spawns, which explodes when shot.</summary>
+    static void Barrel(GameObject parent, GameObject prefabs)
+    {
+        GameObject barrel = Node("Barrel", prefabs);
+        BarrelExploder exploder = barrel.AddComponent<BarrelExploder>();
+        exploder.barrel = Node("Body", barrel);
+        exploder.fireParticle = Node("Fire", barrel, false);
+        exploder.cubeExplosion = Node("Explosion", barrel, false);
+        exploder.meshCollider = barrel.AddComponent<MeshCollider>();
+        Point("BarrelMarker", parent, new Vector3(4, 0, 9)).AddComponent<BarrelCreator>().Object_ = barrel;
+    }
+
+    /// <summary>A glass pane with a small mesh of 32 triangles, which breaks into four shards.</summary>
+    static void Glass(GameObject parent)
+    {
+        GameObject glass = Point("Glass", parent, new Vector3(0, 1, 0));
+        Mesh mesh = new Mesh();
+        mesh.vertices = Enumerable.Range(0, 96).Select(i => new Vector3(i, 0, 0)).ToArray();
+        mesh.normals = Enumerable.Repeat(Vector3.forward, 96).ToArray();
+        mesh.uv = Enumerable.Repeat(new Vector2(0, 1), 96).ToArray();
+        mesh.triangles = Enumerable.Range(0, 96).Reverse().ToArray();
+        glass.AddComponent<MeshFilter>().mesh = mesh;
+        glass.AddComponent<MeshRenderer>().material = new Material { name = "glass" };
+        glass.AddComponent<BrakeMesh>();
+    }
+
+    /// <summary>A fly-through camera on a path: the path's own point, then its two child waypoints.</summary>
+    static void FlyThrough(GameObject parent)
+    {
+        GameObject path = Point("Waypoints", parent, new Vector3(0, 0, 50));
+        path.AddComponent<WaypointCam>();
+        Point("Waypoint1", path, new Vector3(50, 0, 100));
+        Point("Waypoint2", path, new Vector3(-50, 0, 100));
+        Point("FlyCamera", parent, new Vector3(0, 0, -5)).AddComponent<FlyCam>().rotateSpeed = 2f;
+    }
+
+    /// <summary>An indicator that shrinks from full size to nothing each time it is shown.</summary>
+    static GameObject Alert(string name, GameObject hud)
+    {
+        GameObject alert = Node(name, hud, false);
+        TweenScale tween = alert.AddComponent<TweenScale>();
+        tween.to = Vector3.zero;
+        AlertAnimations animations = alert.AddComponent<AlertAnimations>();
+        animations.tweenScale = tween;
+        animations.isResetOnEnable = true;
+        return alert;
     }
 
     /// <summary>The mission-complete summary with its four counting labels.</summary>
@@ -297,7 +366,10 @@ public static class Scenes
         return screen;
     }
 
-    /// <summary>The mission-end screen, shown for LEVELFAIL, LEVELCOMPLETE and REVIVE.</summary>
+    /// <summary>
+    /// The mission-end screen, shown for LEVELFAIL, LEVELCOMPLETE and REVIVE; the mission-complete
+    /// summary is its MissionComplete panel.
+    /// </summary>
     public static GameObject MissionEndScreen(GameObject parent)
     {
         GameObject screen = Node("MissionEndScreen", parent, false);
@@ -309,7 +381,8 @@ public static class Scenes
         end.totalCash = Label("TotalCash", screen);
         end.goldvalue = Label("GoldValue", screen).GetComponent<UILabel>();
         end.MissionEnd = Node("MissionEnd", screen, false);
-        end.MissionComplete = Node("MissionComplete", screen, false);
+        Button("NEXT", end.MissionEnd, ButtonName.NEXT, Screen.MissionFailMenuManager);
+        end.MissionComplete = MissionCompleteScreen(screen);
         end.MissionFail = Node("MissionFail", screen, false);
         end.MissionCompleteLoading = Node("MissionCompleteLoading", screen);
         end.MissionFailLoading = Node("MissionFailLoading", screen);

@@ -48,6 +48,7 @@ public class MainMenuManager : IMenuManager
         }
 
         sendReferenceToMenuManager();
+        RefreshPlayerData();
 
 
     }

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Keeps the registered screens and shows the screen of each state. A major screen replaces every
-/// other screen; any other screen opens over the one shown.
+/// other screen, the registered pop-ups too; any other screen opens over the one shown.
 /// </summary>
 public class MenuManager : SingeltonBase<MenuManager>
 {
@@ -44,7 +45,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 	{
 		GameObject screen = screens[(int)state];
 		if (isMajorScreen(state))
-			foreach (GameObject other in screens)
+			foreach (GameObject other in screens.Concat(registered.Values))
 				if (other && other != screen)
 					other.SetActive(false);
 		if (screen)
@@ -83,9 +84,15 @@ public class MenuManager : SingeltonBase<MenuManager>
 			hud.SetActive(isShown);
 	}
 
+	/// <summary>
+	/// Back in the game after a revive: the HUD shows and the screen shown for REVIVE closes, so it
+	/// opens afresh on the next state that shows it.
+	/// </summary>
 	public void showHUDOnRevive()
 	{
 		DisablePlayerControls(true);
+		if (screens[(int)GameManager.GameState.REVIVE])
+			screens[(int)GameManager.GameState.REVIVE].SetActive(false);
 	}
 
 	/// <summary>
@@ -110,12 +117,21 @@ public class MenuManager : SingeltonBase<MenuManager>
 		if (!scratch)
 			return;
 		scratch.transform.rotation = Quaternion.Euler(0f, 0f, angle);
-		scratch.SetActive(true);
+		showAfresh(scratch);
 	}
 
 	public void showHeadShot()
 	{
 		if (headShot)
-			headShot.SetActive(true);
+			showAfresh(headShot);
+	}
+
+	/// <summary>
+	/// Switches an indicator off and on, so its alert animation plays again from the start.
+	/// </summary>
+	static void showAfresh(GameObject indicator)
+	{
+		indicator.SetActive(false);
+		indicator.SetActive(true);
 	}
 }

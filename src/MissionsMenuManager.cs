@@ -64,6 +64,7 @@ public class MissionsMenuManager : IMenuManager
                     UserPrefs.currentMissionNo = int.Parse(btn.transform.name);
                     UserPrefs.lastMissionSelected[UserPrefs.currentEnvironmentNo] = UserPrefs.currentMissionNo;
                     UserPrefs.Save();
+                    gameObject.GetComponent<MissionScreenStatus>().setStatus();
                     SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
                     break;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using BehaviorDesigner.Runtime;
 using UnityEngine;
@@ -34,6 +35,7 @@ public class AnimalTests : GameTest
         var variables = first.GetComponent<BehaviorTree>().variables;
         Assert.Equal(9, variables.Count);
         Assert.Equal(40f, variables["FieldOfViewDistance"]);
+        Assert.Equal(new[] { "Point1", "Point2" }, ((List<GameObject>)variables["WavePoint"]).Select(p => p.name));
         Assert.Equal(new[] { first.gameObject, second.gameObject }, radar.enemies);
         Assert.Equal(50f, first.health.getCurrentHealth());
         Assert.Equal(6f, first.damage);
@@ -126,6 +128,22 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
+    public void IndicatorsShrinkAwayAndPlayAfreshOnTheNextHitWhenReset()
+    {
+        Shoot(first, "Head", 30f);
+        Frames(31);
+        Assert.Equal(Vector3.zero, menu.headShot.transform.localScale);
+        Shoot(second, "Head", 30f);
+        Assert.Equal(Vector3.one, menu.headShot.transform.localScale);
+
+        second.attackIndicationRight();
+        Frames(31);
+        menu.rightScratch.GetComponent<AlertAnimations>().isResetOnEnable = false;
+        second.attackIndicationRight();
+        Assert.Equal(Vector3.zero, menu.rightScratch.transform.localScale);
+    }
+
+    [Fact]
     public void MoanAttackAndHitSoundsKeepTheirSharedSpacing()
     {
         Frames(130);
@@ -145,17 +163,19 @@ public class AnimalTests : GameTest
 
 public class WorldTests : GameTest
 {
+    readonly GameObject scene;
+
+    public WorldTests()
+    {
+        scene = Scenes.Gameplay(menu);
+        Frames(1);
+    }
+
     [Fact]
     public void BarrelMarkerSpawnsItsObjectInItsPlace()
     {
-        GameObject prefab = Scenes.Node("Barrel", Scenes.Node("Prefabs", null, false));
-        GameObject marker = Scenes.Node("Marker", null, false);
-        marker.transform.position = new Vector3(4, 0, 9);
-        marker.AddComponent<BarrelCreator>().Object_ = prefab;
-        marker.SetActive(true);
-        Frames(1);
         Assert.Equal(new Vector3(4, 0, 9), GameObject.Find("Barrel(Clone)").transform.position);
-        Assert.False(marker.activeSelf);
+        Assert.False(At(scene, "BarrelMarker").activeSelf);
     }
 
     [Fact]
@@ -163,13 +183,8 @@ public class WorldTests : GameTest
     {
         foreach (int hits in new[] { 1, 4 })
         {
-            GameObject root = Scenes.Node("Barrel", null, false);
-            BarrelExploder barrel = root.AddComponent<BarrelExploder>();
-            barrel.barrel = Scenes.Node("Body", root);
-            barrel.fireParticle = Scenes.Node("Fire", root, false);
-            barrel.cubeExplosion = Scenes.Node("Explosion", root, false);
-            barrel.meshCollider = root.AddComponent<MeshCollider>();
-            root.SetActive(true);
+            GameObject root = Object.Instantiate(At(scene, "BarrelMarker").GetComponent<BarrelCreator>().Object_, Vector3.zero, Quaternion.identity);
+            BarrelExploder barrel = root.GetComponent<BarrelExploder>();
             for (int i = 1; i <= hits; i++)
                 barrel.initExplosion(new Vector3(i, 0, 0));
             Assert.Equal(hits == 4, barrel.cubeExplosion.activeSelf);
@@ -188,26 +203,10 @@ public class WorldTests : GameTest
         }
     }
 
-    BrakeMesh Glass()
-    {
-        GameObject glass = Scenes.Node("Glass", null, false);
-        glass.transform.position = new Vector3(0, 1, 0);
-        Mesh mesh = new Mesh();
-        mesh.vertices = Enumerable.Range(0, 96).Select(i => new Vector3(i, 0, 0)).ToArray();
-        mesh.normals = Enumerable.Repeat(Vector3.forward, 96).ToArray();
-        mesh.uv = Enumerable.Repeat(new Vector2(0, 1), 96).ToArray();
-        mesh.triangles = Enumerable.Range(0, 96).Reverse().ToArray();
-        glass.AddComponent<MeshFilter>().mesh = mesh;
-        glass.AddComponent<MeshRenderer>().material = new Material { name = "glass" };
-        BrakeMesh brake = glass.AddComponent<BrakeMesh>();
-        glass.SetActive(true);
-        return brake;
-    }
-
     [Fact]
     public void BulletSplitsTheGlassOnceIntoShardsThatFlyAndGo()
     {
-        BrakeMesh glass = Glass();
+        BrakeMesh glass = At(scene, "Glass").GetComponent<BrakeMesh>();
         AudioSource sound = SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>();
         glass.SendMessage("OnCollisionEnter", new Collision(new GameObject("Stone")));
         Assert.Null(GameObject.Find("Triangle 0"));
@@ -228,32 +227,25 @@ public class WorldTests : GameTest
     [Fact]
     public void ForceSplitsTheGlassWithoutASound()
     {
-        BrakeMesh glass = Glass();
-        glass.brakeMeshByForce();
+        At(scene, "Glass").GetComponent<BrakeMesh>().brakeMeshByForce();
         Assert.NotNull(GameObject.Find("Triangle 24"));
         Assert.Empty(SingeltonBase<SoundManager>.Instance.GetComponent<AudioSource>().played);
     }
 
     [Fact]
-    public void FlyCamTurnsTowardEachWaypointInTurnAndWrapsAround()
+    public void FlyCamPassesEachWaypointInTurnAndWrapsAround()
     {
-        GameObject path = Scenes.Node("Waypoints", null, false);
-        path.AddComponent<WaypointCam>();
-        Scenes.Node("A", path).transform.position = new Vector3(100, 0, 0);
-        path.SetActive(true);
-        Assert.Equal(new[] { "Waypoints", "A" }, WaypointCam.waypoints.Select(w => w.name));
-        GameObject cam = Scenes.Node("Camera");
-        cam.transform.position = new Vector3(0, 0, -5);
-        cam.AddComponent<FlyCam>().rotateSpeed = 3f;
-        float mostEast = 0f, mostWest = 0f;
+        Assert.Equal(new[] { "Waypoints", "Waypoint1", "Waypoint2" }, WaypointCam.waypoints.Select(w => w.name));
+        Transform cam = At(scene, "FlyCamera").transform;
+        List<string> passed = new List<string> { "" };
         for (int i = 0; i < 900; i++)
         {
             Frames(1);
-            mostEast = System.Math.Max(mostEast, cam.transform.forward.x);
-            if (mostEast > 0.9f)
-                mostWest = System.Math.Min(mostWest, cam.transform.forward.x);
+            Transform near = WaypointCam.waypoints.FirstOrDefault(w => (w.position - cam.position).magnitude < 10f);
+            if (near && near.name != passed.Last())
+                passed.Add(near.name);
         }
-        Assert.True(mostEast > 0.9f && mostWest < -0.9f);
+        Assert.Equal(new[] { "", "Waypoints", "Waypoint1", "Waypoint2", "Waypoints" }, passed.Take(5));
     }
 
     [Fact]
@@ -261,7 +253,8 @@ public class WorldTests : GameTest
     {
         var output = new System.IO.StringWriter();
         System.Console.SetOut(output);
-        Scenes.Node("Blood").AddComponent<BloodParticleCollision>().SendMessage("OnParticleCollision", new GameObject("Ground"));
+        GameObject blood = At(scene, "ModeController").GetComponent<ModeController>().getBloodEffect(20f, Vector3.zero, false);
+        blood.SendMessage("OnParticleCollision", new GameObject("Ground"));
         System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
         Assert.Contains("Message ................", output.ToString());
     }

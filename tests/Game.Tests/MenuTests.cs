@@ -164,6 +164,7 @@ public class MenuTests : GameTest
             Frames(1);
             Click(menus, "ThankyouScreen/OK");
             Assert.Equal(c[1], Game.GetCurrentGameState());
+            Assert.Equal(c[1] == State.BUYPACKAGE, At(menus, "ThankyouScreen").activeSelf);
         }
     }
 
@@ -217,11 +218,14 @@ public class MenuTests : GameTest
 
         Click(menus, "UnlockAllScreen/CANCEL");
         Assert.Equal(State.MAINMENU, Game.GetCurrentGameState());
+        Assert.False(At(menus, "UnlockAllScreen").activeSelf);
     }
 
     [Fact]
     public void WelcomeBackPaysItsRewardOnceAndRefreshesTheMainMenu()
     {
+        Assert.Equal("500", At(menus, "MainMenu/Cash").GetComponent<UILabel>().text);
+        Assert.Equal("20", At(menus, "MainMenu/Gold").GetComponent<UILabel>().text);
         GameObject welcome = At(menus, "WelcomeBack");
         welcome.SetActive(true);
         Frames(1);
@@ -287,26 +291,5 @@ public class MenuTests : GameTest
         UserPrefs.aimSensitivity = 9;
         Click(menus, "SettingsScreen/AddSprite");
         Assert.Equal(10, UserPrefs.aimSensitivity);
-    }
-
-    [Fact]
-    public void AlertPlaysItsScaleTweenFromTheStartWhenReset()
-    {
-        GameObject alert = Scenes.Node("Alert", null, false);
-        TweenScale tween = alert.AddComponent<TweenScale>();
-        tween.from = Vector3.zero;
-        tween.duration = 0.2f;
-        AlertAnimations animations = alert.AddComponent<AlertAnimations>();
-        animations.tweenScale = tween;
-        animations.isResetOnEnable = true;
-        alert.SetActive(true);
-        Assert.Equal(Vector3.zero, alert.transform.localScale);
-        Frames(10);
-        Assert.Equal(Vector3.one, alert.transform.localScale);
-
-        animations.isResetOnEnable = false;
-        alert.SetActive(false);
-        alert.SetActive(true);
-        Assert.Equal(Vector3.one, alert.transform.localScale);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
@@ -41,19 +42,25 @@ public class MissionEndTests : GameTest
     }
 
     [Fact]
-    public void CompletePaysTheMissionGoldAddsXpAndChecksTheRank()
+    public void CompletePaysTheMissionGoldAndShowsTheLevelUpOfItsXpUntilCancelled()
     {
         Player.isDoubleCash = true;
         UserPrefs.totalXp = 100;
         Show(State.LEVELCOMPLETE);
-        Frames(2);
+        Assert.Equal(State.LEVELUP, Game.GetCurrentGameState());
+        Assert.Equal(new object[] { 220, 2, "Apprentice", 750, 2 }, new object[] { UserPrefs.totalXp, UserPrefs.levelNo, UserPrefs.levelTitle, UserPrefs.totalCash, UserPrefs.totalSkulls });
+        Frames(40);
         Assert.True(end.MissionComplete.activeSelf && end.MissionEnd.activeSelf && !end.MissionFail.activeSelf);
         Assert.Equal(40, Player.getPlayerGold());
         Assert.Equal(40, PlayerPrefs.GetInt("gold"));
         Assert.Equal(1, Player.lastCompletedLevel);
-        Assert.Equal(220, UserPrefs.totalXp);
-        Assert.Equal(2, UserPrefs.levelNo);
-        Assert.Equal(State.LEVELUP, Game.GetCurrentGameState());
+        Assert.Equal(2, PlayerPrefs.GetInt("levelNo"));
+        Assert.Equal(new[] { "APPRENTICE", "250", "2" }, new[] { "titleLabel", "lcashLabel", "lcoinLabel" }.Select(l => At(scene, "LevelUpScreen/" + l).GetComponent<UILabel>().text));
+        Assert.False(GameObject.Find("LevelManager").GetComponent<LevelManager>().IsLevelUp());
+
+        Click(scene, "LevelUpScreen/cancelBtn");
+        Assert.Null(GameObject.FindGameObjectWithTag("LevelUpScreen"));
+        Assert.Equal(State.LEVELCOMPLETE, Game.GetCurrentGameState());
         Assert.Contains("MissionSuccess:Mission1", events);
     }
 
@@ -79,8 +86,8 @@ public class MissionEndTests : GameTest
 
         Player.setPlayerGold(-5);
         UnityAdsHelper.MakeReadyForTests("rewardedVideoZone");
-        end.gameObject.SetActive(false);
         Show(State.REVIVE);
+        Assert.True(end.ReviveMenu.activeSelf);
         Assert.Equal(new[] { 0.5f, 1f }, new[] { end.GoldSprite.alpha, end.watchVideo.alpha });
         Assert.False(end.GoldSprite.GetComponent<BoxCollider>().enabled);
         end.UseGoldToRevive();
@@ -103,12 +110,12 @@ public class MissionEndTests : GameTest
     }
 
     [Fact]
-    public void ContinueAsksForARatingOnEveryFourthCompletedMissionUnlessRated()
+    public void NextAsksForARatingOnEveryFourthCompletedMissionUnlessRated()
     {
         Show(State.LEVELCOMPLETE);
         Frames(2);
         Game.RateUsCount = 3;
-        end.Continue();
+        Click(scene, "MissionEndScreen/MissionEnd/NEXT");
         Assert.True(end.RateUsMenu_1.activeSelf);
         Assert.Empty(Application.requestedLevels);
         end.Enjoying();
@@ -116,8 +123,7 @@ public class MissionEndTests : GameTest
 
         end.rateNo();
         Assert.True(UserPrefs.isRatesUS);
-        end.onClickFunction(ButtonNames.ButtonName.NEXT, null);
-        Assert.Equal(new[] { "MenusScene", "MenusScene" }, Application.requestedLevels);
+        Assert.Equal(new[] { "MenusScene" }, Application.requestedLevels);
         Assert.True(menu.loadingScreen.activeSelf);
     }
 
@@ -137,6 +143,9 @@ public class MissionEndTests : GameTest
         UserPrefs.slowMoUse = true;
         end.Retry();
         Assert.Equal(State.LOADING, Game.GetCurrentGameState());
+        Frames(1);
+        Assert.Equal(State.GAMEPLAY, Game.GetCurrentGameState());
+        Assert.Equal(new[] { "Shark_Simulator_Day" }, Application.requestedLevels);
         Assert.False(UserPrefs.slowMoUse);
         Assert.Equal(Tutorial.GAME_PLAY_LOOK_AROUND, TutorialController.instance.currentState);
     }
@@ -144,10 +153,9 @@ public class MissionEndTests : GameTest
     MissionCompleteMenuManager Complete(int mission)
     {
         UserPrefs.currentMissionNo = mission;
-        GameObject screen = Scenes.MissionCompleteScreen(scene);
-        screen.SetActive(true);
+        Show(State.LEVELCOMPLETE);
         Frames(40);
-        return screen.GetComponent<MissionCompleteMenuManager>();
+        return end.MissionComplete.GetComponent<MissionCompleteMenuManager>();
     }
 
     int Number(MissionCompleteMenuManager complete, string label)
@@ -164,7 +172,7 @@ public class MissionEndTests : GameTest
         Assert.Equal(100 + Number(complete, "Accuracy") + Number(complete, "Hits"), cash);
         Assert.Equal(100, Number(complete, "HeadShots"));
         Assert.Equal(500 + cash, PlayerPrefs.GetInt("totalCash"));
-        Assert.Equal(110, UserPrefs.totalXp);
+        Assert.Equal(120 + 110, UserPrefs.totalXp);
         Assert.Equal(3, UserPrefs.starsOnMissions[0]);
         Assert.True(MissionScreenStatus.LevelIsPlayed(1, 0) && MissionScreenStatus.LevelIsUnlocked(2, 0));
         Assert.Equal(100, UserPrefs.shield);
@@ -188,6 +196,7 @@ public class MissionEndTests : GameTest
         Game.RateUsCount = 3;
         Click(complete.gameObject, "OK");
         Assert.Equal(State.RATEUS, Game.GetCurrentGameState());
+        Assert.True(end.RateUsMenu_1.activeSelf);
         TutorialController.instance.currentState = Tutorial.DONE;
         Click(complete.gameObject, "OK");
         Assert.Equal(new[] { "MenusScene" }, Application.requestedLevels);
@@ -203,12 +212,11 @@ public class MissionEndTests : GameTest
 public class InterstitialTests : GameTest
 {
     List<string> events { get { return SingeltonBase<GAManager>.Instance.events; } }
-    readonly GameObject ads;
 
     public InterstitialTests()
     {
-        ads = Scenes.Node("Ads");
-        ads.AddComponent<ShowTapdaqAd>();
+        Scenes.Menus(menu);
+        menu.showScreen(State.MAINMENU);
     }
 
     int Shown()
@@ -232,7 +240,7 @@ public class InterstitialTests : GameTest
     }
 
     [Fact]
-    public void ShowsNoneForTheOtherOrientationOrOffTheMainMenuAndStopsListeningWhenDisabled()
+    public void ShowsNoneForTheOtherOrientationOrOffTheMainMenuAndStopsListeningWhenTheMainMenuCloses()
     {
         Tapdaq.hasInterstitialsAvailableForOrientation("0");
         Game.SetCurrentGameState(State.STORE);
@@ -241,7 +249,7 @@ public class InterstitialTests : GameTest
         Tapdaq.didClickInterstitial();
         Assert.Contains("TAPDAQ:DidClickInterstitial", events);
 
-        ads.SetActive(false);
+        Show(State.STORE);
         events.Clear();
         Assert.Null(Tapdaq.didClickInterstitial);
         Assert.Null(Tapdaq.hasInterstitialsAvailableForOrientation);

@@ -177,7 +177,7 @@ public class MissionScreenTests : GameTest
         Click(menus, "MissionsScreen/ItemButton");
         Assert.Null(Values());
         Click(menus, "MissionsScreen/2");
-        status.setStatus();
+        Assert.Equal(new[] { true, false }, new[] { Shown("2/select"), Shown("1/select") });
         Click(menus, "MissionsScreen/ItemButton");
         Assert.Equal(new List<object> { 2 }, Values());
         Assert.Equal(State.BUYWEAPON, Game.GetCurrentGameState());
@@ -214,7 +214,6 @@ public class MissionScreenTests : GameTest
     public void UpdateStatusRefreshesTheItemButton()
     {
         Click(menus, "MissionsScreen/2");
-        status.setStatus();
         UserPrefs.unlockedWeapons[1] = 2;
         UserPrefs.unlockedWeaponsCount = 2;
         At(menus, "MissionsScreen").GetComponent<MissionsMenuManager>().updateStatus();
@@ -259,24 +258,6 @@ public class MissionScreenTests : GameTest
         sound.played.Clear();
         At(menus, "LoadingScreen").SetActive(false);
         Assert.Equal("indoor", sound.played[0].name);
-    }
-
-    [Fact]
-    public void EarnedXpRaisesTheLevelOnceAndShowsTheLevelUpScreen()
-    {
-        SingeltonBase<PlayerRankController>.Instance.calculatePlayerExperiencePoints(1, 35);
-        SingeltonBase<PlayerRankController>.Instance.RankUpCheck();
-        Assert.Equal(State.LEVELUP, Game.GetCurrentGameState());
-        Assert.Equal(new object[] { 450, 3, "Shooter", 750, 2 }, new object[] { UserPrefs.totalXp, UserPrefs.levelNo, UserPrefs.levelTitle, UserPrefs.totalCash, UserPrefs.totalSkulls });
-        Assert.Equal(3, PlayerPrefs.GetInt("levelNo"));
-        Frames(40);
-        Assert.Equal(new[] { "SHOOTER", "250", "2" }, new[] { "titleLabel", "lcashLabel", "lcoinLabel" }.Select(l => At(menus, "LevelUpScreen/" + l).GetComponent<UILabel>().text));
-
-        Assert.False(GameObject.Find("LevelManager").GetComponent<LevelManager>().IsLevelUp());
-        Assert.Equal(750, UserPrefs.totalCash);
-        Click(menus, "LevelUpScreen/cancelBtn");
-        Assert.Null(GameObject.FindGameObjectWithTag("LevelUpScreen"));
-        Assert.Equal(State.MISSIONSSCREEN, Game.GetCurrentGameState());
     }
 
     [Fact]
