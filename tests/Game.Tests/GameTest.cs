@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
@@ -49,5 +50,16 @@ public abstract class GameTest
     {
         Game.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, state);
         Frames(1);
+    }
+
+    /// <summary>Each button of the screen, clicked while its state is shown, opens its own state.</summary>
+    protected static void AssertOpens(GameObject root, State shown, string screen, Dictionary<string, State> opens)
+    {
+        foreach (var open in opens)
+        {
+            Show(shown);
+            Click(root, screen + "/" + open.Key);
+            Assert.Equal(open.Value, Game.GetCurrentGameState());
+        }
     }
 }

@@ -17,13 +17,7 @@ public class MenuTests : GameTest
     [Fact]
     public void MainMenuButtonsOpenTheirStatesOnlyOnTheMainMenu()
     {
-        var opens = new Dictionary<string, State> { { "SETTINGS", State.SETTINGS }, { "ADDCASH", State.BANKSCREEN }, { "STORE", State.STORE }, { "MISSIONS", State.MISSIONSSCREEN } };
-        foreach (var open in opens)
-        {
-            Show(State.MAINMENU);
-            Click(menus, "MainMenu/" + open.Key);
-            Assert.Equal(open.Value, Game.GetCurrentGameState());
-        }
+        AssertOpens(menus, State.MAINMENU, "MainMenu", new Dictionary<string, State> { { "SETTINGS", State.SETTINGS }, { "ADDCASH", State.BANKSCREEN }, { "STORE", State.STORE }, { "MISSIONS", State.MISSIONSSCREEN } });
         Show(State.MAINMENU);
         Game.SetCurrentGameState(State.SETTINGS);
         Click(menus, "MainMenu/STORE");
@@ -91,13 +85,7 @@ public class MenuTests : GameTest
         Show(State.STORE);
         Click(menus, "StoreScreen/BACK");
         Assert.Equal(State.MISSIONSSCREEN, Game.GetCurrentGameState());
-        var opens = new Dictionary<string, State> { { "HOME", State.MAINMENU }, { "BANK", State.BANKSCREEN }, { "MISSIONS", State.MISSIONSSCREEN } };
-        foreach (var open in opens)
-        {
-            Show(State.STORE);
-            Click(menus, "StoreScreen/" + open.Key);
-            Assert.Equal(open.Value, Game.GetCurrentGameState());
-        }
+        AssertOpens(menus, State.STORE, "StoreScreen", new Dictionary<string, State> { { "HOME", State.MAINMENU }, { "BANK", State.BANKSCREEN }, { "MISSIONS", State.MISSIONSSCREEN } });
     }
 
     [Fact]

@@ -132,13 +132,7 @@ public class MissionScreenTests : GameTest
     [Fact]
     public void NavigationButtonsOpenTheirStates()
     {
-        var opens = new Dictionary<string, State> { { "BACK", State.ENVIRONEMNTS }, { "ADDCASH", State.BANKSCREEN }, { "STORE", State.STORE } };
-        foreach (var open in opens)
-        {
-            Show(State.MISSIONSSCREEN);
-            Click(menus, "MissionsScreen/" + open.Key);
-            Assert.Equal(open.Value, Game.GetCurrentGameState());
-        }
+        AssertOpens(menus, State.MISSIONSSCREEN, "MissionsScreen", new Dictionary<string, State> { { "BACK", State.ENVIRONEMNTS }, { "ADDCASH", State.BANKSCREEN }, { "STORE", State.STORE } });
     }
 
     [Fact]
