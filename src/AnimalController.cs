@@ -188,7 +188,8 @@ public class AnimalController : HitController
 
 	private void StartAttack()
 	{
-		PlayAttackSound();
+		if(!attackDisabled)
+			PlayAttackSound();
 	}
 
 	/*
@@ -208,9 +209,7 @@ public class AnimalController : HitController
 		}
 		else //When player is in droid mode
 		{
-		     // hit is only set by HitByBullet, so this targets the collider struck by the last
-		     // bullet on this animal.
-		     hit.collider.SendMessage("Damage",damage,SendMessageOptions.DontRequireReceiver);
+		     modeController.getActivePlayer().SendMessage("Damage",damage,SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -295,7 +294,7 @@ public class AnimalController : HitController
 			}
 			ray = (ray_);
 			hit = hit_;
-			Quaternion initRot = transform.rotation;
+			Vector3 initRot = transform.rotation.eulerAngles;
 			
  			HandleHit();
 			

@@ -128,6 +128,17 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
+    public void AttackOnAPlayerInDroidModeSendsItTheDamage()
+    {
+        GameObject player = At(scene, "Player");
+        Object.Destroy(player.GetComponent<vp_DamageHandler>());
+        Frames(1);
+        Droid droid = player.AddComponent<Droid>();
+        second.attackIndicationRight();
+        Assert.Equal(6f, droid.damage);
+    }
+
+    [Fact]
     public void IndicatorsShrinkAwayAndPlayAfreshOnTheNextHitWhenReset()
     {
         Shoot(first, "Head", 30f);
@@ -158,6 +169,17 @@ public class AnimalTests : GameTest
         second.PlayAttackSound();
         string played = string.Join(",", first.soundSource.played.Concat(second.soundSource.played).Select(c => c.name));
         Assert.Equal("moan,attack,hit,attack", played);
+    }
+}
+
+/// <summary>A player in droid mode, which takes damage as a message.</summary>
+public class Droid : MonoBehaviour
+{
+    public float damage;
+
+    void Damage(float amount)
+    {
+        damage += amount;
     }
 }
 
