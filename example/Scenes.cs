@@ -168,7 +168,7 @@ public static class Scenes
         manager.background = Sprite("Background", screen).GetComponent<UISprite>();
         manager.cashLabel = Label("Cash", screen).GetComponent<UILabel>();
         manager.goldLabel = Label("Gold", screen).GetComponent<UILabel>();
-        Node("androidPanel", screen);
+        Node("androidPanel", screen, false);
         foreach (ButtonName b in new[] { ButtonName.MISSIONS, ButtonName.STORE, ButtonName.SETTINGS, ButtonName.ADDCASH, ButtonName.FACEBOOK,
             ButtonName.TWITTER, ButtonName.MOREGAMES, ButtonName.ACHIEVEMENT, ButtonName.LEADERBOARD, ButtonName.FREECASH })
             Button(b.ToString(), screen, b, Screen.MainMenuManager);

@@ -41,9 +41,9 @@ public class MainMenuManager : IMenuManager
 
         if (gameObject.tag == "MainMenu")
         {
-            // On the main menu the android panel must already exist in the scene; if it is
-            // missing, Find returns null and the next line throws.
-            GameObject go = GameObject.Find("androidPanel");
+            // The android panel is a child of the main menu; Transform.Find reaches it while it is
+            // inactive, where GameObject.Find would not.
+            GameObject go = transform.Find("androidPanel").gameObject;
             go.SetActive(true);
         }
 

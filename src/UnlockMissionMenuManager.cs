@@ -48,7 +48,8 @@ public class UnlockMissionMenuManager : IMenuManager {
                 break;
             case ButtonNames.ButtonName.OK:
                 bool missionUnlocked = unlockMissionIfEnoughCash();
-                
+                // Back to the missions after the unlock; too little cash opens the store instead.
+                GameManager.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, missionUnlocked ? GameManager.GameState.MISSIONSSCREEN : GameManager.GameState.STORE);
                 break;
         }
     }

@@ -17,6 +17,7 @@ public class MenuTests : GameTest
     [Fact]
     public void MainMenuButtonsOpenTheirStatesOnlyOnTheMainMenu()
     {
+        Assert.True(At(menus, "MainMenu/androidPanel").activeSelf);
         AssertOpens(menus, State.MAINMENU, "MainMenu", new Dictionary<string, State> { { "SETTINGS", State.SETTINGS }, { "ADDCASH", State.BANKSCREEN }, { "STORE", State.STORE }, { "MISSIONS", State.MISSIONSSCREEN } });
         Show(State.MAINMENU);
         Game.SetCurrentGameState(State.SETTINGS);
@@ -157,7 +158,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void UnlockMissionPaysItsPriceWhenTheCashIsThere()
+    public void UnlockMissionPaysItsPriceAndGoesBackToTheMissionsWhenTheCashIsThereElseOpensTheStore()
     {
         UserPrefs.currentMissionNo = 2;
         Show(State.UNLOCKMISSION);
@@ -165,12 +166,15 @@ public class MenuTests : GameTest
         Click(menus, "UnlockMissionScreen/OK");
         Assert.Equal(19, UserPrefs.totalCash);
         Assert.False(MissionScreenStatus.LevelIsUnlocked(2, 0));
+        Assert.Equal(State.STORE, Game.GetCurrentGameState());
 
         UserPrefs.totalCash = 500;
+        Show(State.UNLOCKMISSION);
         Click(menus, "UnlockMissionScreen/OK");
         Assert.Equal(480, UserPrefs.totalCash);
         Assert.True(MissionScreenStatus.LevelIsUnlocked(2, 0));
         Assert.Equal(480, PlayerPrefs.GetInt("totalCash"));
+        Assert.Equal(State.MISSIONSSCREEN, Game.GetCurrentGameState());
     }
 
     [Fact]
