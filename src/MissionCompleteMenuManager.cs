@@ -51,10 +51,7 @@ public class MissionCompleteMenuManager : IMenuManager
         {
             cash = MissionManager.mission[UserPrefs.currentMissionNo - 1].cashToEarn;
         }
-        //set the random values for cash
-        accuracy = Random.Range(0, 100);
-        skils = Random.Range(0, 100);
-        cash = MissionManager.mission[UserPrefs.currentMissionNo - 1].cashToEarn + accuracy + skils;
+        skils = MissionManager.totalHits;
 
         if (UserPrefs.currentShieldType != 0)
         {

@@ -63,9 +63,8 @@ public class MissionEndMenuManager : IMenuManager
     {
         if (SingeltonBase<PlayerDataController>.Instance.playerData.isDoubleCash)
             doubleCash = 2;
-        // Integer division: this is 1 only when every shot hit, otherwise 0; if no shots were
-        // fired, it throws DivideByZeroException.
-        accuracy = (int)(MissionManager.totalHits / MissionManager.totalShots);
+        // The share of shots that hit, in percent; 0 when no shot was fired.
+        accuracy = MissionManager.totalShots == 0 ? 0 : MissionManager.totalHits * 100 / MissionManager.totalShots;
         isGameCompleted = false;
         // The panel is picked from the game state that is current when the screen is enabled.
         if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.LEVELFAIL)
@@ -160,10 +159,10 @@ public class MissionEndMenuManager : IMenuManager
             (long)MissionManager.totalKills + (long)
             ( MissionManager.mission[UserPrefs.currentMissionNo - 1].gold * doubleCash));
         startLabelCounter(missionCompleteBonus, MissionManager.mission[UserPrefs.currentMissionNo - 1].gold);
-        // Only the mission gold, doubled if the player has double cash, is credited; the displayed
-        // kill count is not added to the balance.
+        // The total shown is credited: the kills and the mission gold, doubled if the player has
+        // double cash.
         SingeltonBase<PlayerDataController>.Instance.playerData.setPlayerGold
-            ( MissionManager.mission[UserPrefs.currentMissionNo - 1].gold *doubleCash);
+            ( MissionManager.totalKills + MissionManager.mission[UserPrefs.currentMissionNo - 1].gold *doubleCash);
         SingeltonBase<PlayerDataController>.Instance.Save();
     }
 
@@ -171,8 +170,9 @@ public class MissionEndMenuManager : IMenuManager
     {
         startLabelCounter(zombieKilled, MissionManager.totalKills);
         startLabelCounter(missionCompleteBonus, 0);
-        // A failed mission shows kills as gold but credits nothing to the balance.
+        // A failed mission shows its kills as gold and credits them.
         startLabelCounter(totalGold, ((long)MissionManager.totalKills)  * doubleCash);
+        SingeltonBase<PlayerDataController>.Instance.playerData.setPlayerGold(MissionManager.totalKills * doubleCash);
         SingeltonBase<PlayerDataController>.Instance.Save();
 
     }

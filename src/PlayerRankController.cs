@@ -7,11 +7,11 @@ using UnityEngine;
 public class PlayerRankController : SingeltonBase<PlayerRankController>
 {
 	/// <summary>
-	/// Accuracy is the share of shots that hit, 0 to 1: a full share earns 100 XP, each kill 10.
+	/// Accuracy is the share of shots that hit, in percent: each percent earns 1 XP, each kill 10.
 	/// </summary>
 	public void calculatePlayerExperiencePoints(int accuracy, int kills)
 	{
-		UserPrefs.totalXp += accuracy * 100 + kills * 10;
+		UserPrefs.totalXp += accuracy + kills * 10;
 	}
 
 	/// <summary>

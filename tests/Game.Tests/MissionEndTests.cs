@@ -26,14 +26,15 @@ public class MissionEndTests : GameTest
     }
 
     [Fact]
-    public void FailShowsTheFailPanelsAndKillsPaysNothingAndResetsTheTutorial()
+    public void FailShowsTheFailPanelsAndPaysTheKillsEvenWithNoShotAndResetsTheTutorial()
     {
+        MissionManager.totalShots = MissionManager.totalHits = 0;
         TutorialController.instance.currentState = Tutorial.GAME_PLAY_LOOK_AROUND;
         Show(State.LEVELFAIL);
         Frames(40);
         Assert.True(end.MissionFail.activeSelf && end.MissionEnd.activeSelf && end.BG.activeSelf && !end.MissionComplete.activeSelf);
         Assert.Equal(new[] { "2", "0", "2" }, new[] { Text("ZombieKilled"), Text("MissionCompleteBonus"), Text("TotalGold") });
-        Assert.Equal(20, Player.getPlayerGold());
+        Assert.Equal(22, Player.getPlayerGold());
         Assert.Contains("MissionFail:Mission1", events);
         Assert.Equal(Tutorial.MAIN_MENU_PLAY, TutorialController.instance.currentState);
         Assert.Equal(0, Player.tutorialState);
@@ -42,17 +43,18 @@ public class MissionEndTests : GameTest
     }
 
     [Fact]
-    public void CompletePaysTheMissionGoldAndShowsTheLevelUpOfItsXpUntilCancelled()
+    public void CompletePaysTheKillsAndMissionGoldAndShowsTheLevelUpOfItsXpUntilCancelled()
     {
         Player.isDoubleCash = true;
         UserPrefs.totalXp = 100;
+        MissionManager.totalHits = 3;
         Show(State.LEVELCOMPLETE);
         Assert.Equal(State.LEVELUP, Game.GetCurrentGameState());
-        Assert.Equal(new object[] { 220, 2, "Apprentice", 750, 2 }, new object[] { UserPrefs.totalXp, UserPrefs.levelNo, UserPrefs.levelTitle, UserPrefs.totalCash, UserPrefs.totalSkulls });
+        Assert.Equal(new object[] { 195, 2, "Apprentice", 750, 2 }, new object[] { UserPrefs.totalXp, UserPrefs.levelNo, UserPrefs.levelTitle, UserPrefs.totalCash, UserPrefs.totalSkulls });
         Frames(40);
         Assert.True(end.MissionComplete.activeSelf && end.MissionEnd.activeSelf && !end.MissionFail.activeSelf);
-        Assert.Equal(40, Player.getPlayerGold());
-        Assert.Equal(40, PlayerPrefs.GetInt("gold"));
+        Assert.Equal(42, Player.getPlayerGold());
+        Assert.Equal(42, PlayerPrefs.GetInt("gold"));
         Assert.Equal(1, Player.lastCompletedLevel);
         Assert.Equal(2, PlayerPrefs.GetInt("levelNo"));
         Assert.Equal(new[] { "APPRENTICE", "250", "2" }, new[] { "titleLabel", "lcashLabel", "lcoinLabel" }.Select(l => At(scene, "LevelUpScreen/" + l).GetComponent<UILabel>().text));
@@ -168,10 +170,8 @@ public class MissionEndTests : GameTest
     {
         UserPrefs.currentShieldType = 1;
         MissionCompleteMenuManager complete = Complete(1);
-        int cash = Number(complete, "Cash");
-        Assert.Equal(100 + Number(complete, "Accuracy") + Number(complete, "Hits"), cash);
-        Assert.Equal(100, Number(complete, "HeadShots"));
-        Assert.Equal(500 + cash, PlayerPrefs.GetInt("totalCash"));
+        Assert.Equal(new[] { 100, 210, 10, 100 }, new[] { "Accuracy", "Cash", "Hits", "HeadShots" }.Select(l => Number(complete, l)));
+        Assert.Equal(500 + 210, PlayerPrefs.GetInt("totalCash"));
         Assert.Equal(120 + 110, UserPrefs.totalXp);
         Assert.Equal(3, UserPrefs.starsOnMissions[0]);
         Assert.True(MissionScreenStatus.LevelIsPlayed(1, 0) && MissionScreenStatus.LevelIsUnlocked(2, 0));
@@ -184,7 +184,7 @@ public class MissionEndTests : GameTest
     public void MissionCompleteKeepsTheBestStarsAndUnlocksNothingAfterTheLast()
     {
         UserPrefs.starsOnMissions[9] = 3;
-        Complete(10);
+        Assert.Equal(280 + 60, Number(Complete(10), "Cash"));
         Assert.Equal(3, UserPrefs.starsOnMissions[9]);
         Assert.Equal(0, UserPrefs.unlockedLevelsCount[0]);
     }
