@@ -72,7 +72,7 @@ public class AnimalController : HitController
 	/// Each Awake takes the next value, so animals get priorities 10, 11, 12 and so on in spawn
 	/// order.
 	/// </summary>
-	public static int Prirority = 10;
+	public static int Priority = 10;
 	bool isHeadShot;
 	bool attackDisabled;
 		
@@ -85,8 +85,8 @@ public class AnimalController : HitController
 	{
 		Agent = gameObject.GetComponent<NavMeshAgent> ();
 		modeController = FindObjectOfType(typeof(ModeController)) as ModeController;
-		Agent.avoidancePriority = Prirority;
-		Prirority++;
+		Agent.avoidancePriority = Priority;
+		Priority++;
 		
 
 	}

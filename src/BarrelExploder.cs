@@ -4,17 +4,17 @@ public class BarrelExploder : MonoBehaviour {
 	public float waitToExplode = 2.0f;
 	public GameObject cubeExplosion,fireParticle,barrel;
 	public MeshCollider meshCollider;
-	int hitCout;
+	int hitCount;
 	public void initExplosion(Vector3 point)
 	{
 		fireParticle.transform.position = point;
 		fireParticle.SetActive(true);
 		// The first hit starts a waitToExplode countdown, 2 s by default; the fourth hit explodes
 		// at once; hits 2 and 3 only move the fire.
-		hitCout++;
-			if(hitCout>3)
+		hitCount++;
+			if(hitCount>3)
 				explode();
-			else if(hitCout==1)
+			else if(hitCount==1)
 				Invoke("explode",waitToExplode);
 	}
 	

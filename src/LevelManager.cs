@@ -25,7 +25,7 @@ public class LevelManager : MonoBehaviour {
 
     void Start() {
 
-        InititalizeLevels();
+        InitializeLevels();
 
         if (this.gameObject.CompareTag("LevelUpScreen")) {
             GameObject.Find("titleLabel").GetComponent<UILabel>().text = UserPrefs.levelTitle.ToUpper();
@@ -45,7 +45,7 @@ public class LevelManager : MonoBehaviour {
     }
 
 
-    void InititalizeLevels() {
+    void InitializeLevels() {
 
         levels[0] = new Level("Novice", 0, 0, 0);
         levels[1] = new Level("Apprentice", 150, 250, 2);

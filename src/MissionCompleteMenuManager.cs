@@ -12,7 +12,7 @@ public class MissionCompleteMenuManager : IMenuManager
     #region Variables
     private int xp;
     private int accuracy;
-    private int skils;
+    private int hits;
     private int cash;
     public GameObject accuracyLabel;
     public GameObject cashLabel;
@@ -51,7 +51,7 @@ public class MissionCompleteMenuManager : IMenuManager
         {
             cash = MissionManager.mission[UserPrefs.currentMissionNo - 1].cashToEarn;
         }
-        skils = MissionManager.totalHits;
+        hits = MissionManager.totalHits;
 
         if (UserPrefs.currentShieldType != 0)
         {
@@ -62,7 +62,7 @@ public class MissionCompleteMenuManager : IMenuManager
         startLabelCounter(accuracyLabel, accuracy);
         startLabelCounter(cashLabel, cash);
         startLabelCounter(headShotsLabel, MissionManager.mission[UserPrefs.currentMissionNo - 1].cashToEarn);
-        startLabelCounter(hitsLabel, skils);
+        startLabelCounter(hitsLabel, hits);
 
         // Runs before saveTotalValues because it reads accuracy to decide the star count.
         setMissionsStatus();
