@@ -96,7 +96,7 @@ public class AnimalController : HitController
 		health.setHealth(healthType);
 		animalAnimator = gameObject.GetComponent<Animator>();
 		if (behaviourTree == null) {
-			behaviourTree = (transform).GetComponent<BehaviorTree> ();
+			behaviourTree = transform.GetComponent<BehaviorTree> ();
 		}
 
 
@@ -292,7 +292,7 @@ public class AnimalController : HitController
 				}
 
 			}
-			ray = (ray_);
+			ray = ray_;
 			hit = hit_;
 			Vector3 initRot = transform.rotation.eulerAngles;
 			
@@ -311,7 +311,7 @@ public class AnimalController : HitController
 				if(blood_)
 				{
 					blood_.transform.rotation = Quaternion.Euler(initRot.x,-initRot.y,initRot.z);
-					blood_.transform.position = (hit_.point);
+					blood_.transform.position = hit_.point;
 				}
 			}
 	}

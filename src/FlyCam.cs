@@ -13,9 +13,9 @@ public class FlyCam : MonoBehaviour {
 
             // relativePos is the waypoint in the camera's local space; only its length is used, as
             // the distance for the arrival check below.
-            Vector3 relativePos = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
-            Vector3 targetDir = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
-            Quaternion rotation = Quaternion.LookRotation(targetDir - transform.position);
+            Vector3 relativePos = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
+            Vector3 targetPos = WaypointCam.waypoints[currentWaypoint].position;
+            Quaternion rotation = Quaternion.LookRotation(targetPos - transform.position);
             // Slerp by deltaTime * rotateSpeed turns only part way each frame, so the camera
             // curves toward the waypoint instead of snapping.
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotateSpeed);

@@ -156,7 +156,7 @@ public class MissionEndMenuManager : IMenuManager
         startLabelCounter(zombieKilled, MissionManager.totalKills);
         // Kills and gold are widened to long before adding, so a large total cannot overflow int.
         startLabelCounter(totalGold, 
-            (long)MissionManager.totalKills + (long)
+            (long)MissionManager.totalKills +
             ( MissionManager.mission[UserPrefs.currentMissionNo - 1].gold * doubleCash));
         startLabelCounter(missionCompleteBonus, MissionManager.mission[UserPrefs.currentMissionNo - 1].gold);
         // The total shown is credited: the kills and the mission gold, doubled if the player has
