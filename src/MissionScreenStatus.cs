@@ -82,8 +82,8 @@ public class MissionScreenStatus : MonoBehaviour {
 		UIImageButton btn=Btn.GetComponent<UIImageButton>();
 		
 		// && binds tighter than ||: the item shows as equipped if it is the selected weapon, or if
-		// it is a shield (number above 9) that is selected.
-		if(StoreMenuStatus.IsWeaponSelected (itemNo)||StoreMenuStatus.IsShieldSelected (itemNo-(WeaponController.healthKitCount+WeaponController.weaponsCount))&&itemNo>9)
+		// it is a shield (numbered after the weapons and health kits) that is selected.
+		if(StoreMenuStatus.IsWeaponSelected (itemNo)||StoreMenuStatus.IsShieldSelected (itemNo-(WeaponController.healthKitCount+WeaponController.weaponsCount))&&itemNo>WeaponController.healthKitCount+WeaponController.weaponsCount)
 		{
 			Btn.GetComponentInChildren<UILabel>().text = "EQUIPPED";
 			Btn.GetComponentInChildren<UISprite>().spriteName="equipped-up";

@@ -8,7 +8,7 @@ public class WelcomeBackMenuManager : MonoBehaviour {
 	void Start () {
 		// Only reward levels 0 and 1 exist. From 2 onwards no values are shown and no reward is
 		// paid.
-		if(UserPrefs.welcomeBackRewardLevel<2)
+		if(UserPrefs.welcomeBackRewardLevel<Constants.welcomBackRewards.Length)
 		{
 			cash.text = Constants.welcomBackRewards[UserPrefs.welcomeBackRewardLevel].cashAmount+string.Empty;
 			gold.text = Constants.welcomBackRewards[UserPrefs.welcomeBackRewardLevel].GoldAmount+string.Empty;
@@ -18,7 +18,7 @@ public class WelcomeBackMenuManager : MonoBehaviour {
 
 	public void okay(){
 		
-		if(UserPrefs.welcomeBackRewardLevel<2){
+		if(UserPrefs.welcomeBackRewardLevel<Constants.welcomBackRewards.Length){
 			SingeltonBase<PlayerDataController>.Instance.playerData.setPlayerGold (Constants.welcomBackRewards[UserPrefs.welcomeBackRewardLevel].GoldAmount);
 			SingeltonBase<PlayerDataController>.Instance.playerData.setPlayerCash(Constants.welcomBackRewards[UserPrefs.welcomeBackRewardLevel].cashAmount);
 			SingeltonBase<PlayerDataController>.Instance.Save ();
